@@ -24,6 +24,7 @@ INSERT INTO ZNDESKTM VALUES
 	('XDefault', NULL, 'CLOCK', 'lbl_Clock', 1), ('XDefault', NULL, 'OLD', 'lbl_Old', 0);
 INSERT INTO ZNCAPTTM VALUES
 	('lbl_Home_Panel', 'en-US', 'Home'), ('lbl_Home_Panel', 'zh-TW', '首頁'),
+	('lbl_Task_Window', 'en-US', 'Tasks'), ('lbl_Task_Window', 'zh-TW', '工作'),
 	('lbl_AsyncNavigator', 'en-US', 'Navigator'), ('lbl_AsyncNavigator', 'zh-TW', '導覽'),
 	('lbl_System_Navigator', 'en-US', 'System'), ('lbl_System_Navigator', 'zh-TW', '系統'),
 	('lbl_Mail', 'en-US', 'Mail'), ('lbl_Mail', 'zh-TW', '郵件'),
