@@ -13,7 +13,7 @@ INSERT INTO ZNROLETM VALUES ('ADMIN', 'Administrators');
 INSERT INTO ZNUSERTM VALUES ('demo', 'en-US', 'Demo User', 'ADMIN'), ('O''Neil', 'zh-TW', '<b>O''Neil</b>', 'ADMIN');
 INSERT INTO ZNDOCKTM VALUES
 	(2, 1, 'news.png', 'lbl_News', NULL, 'this.style.opacity=1'),
-	(1, 1, 'mail.png', 'lbl_Mail', 'WinNavigate(''MAIL'',''UPl/l.ashx?{lnk_DATA}d={lnkthis.DbName}&u=MAIL'',''{CAPTION}'')', NULL),
+	(1, 1, 'mail.png', 'lbl_Mail', 'WinNavigate(''MAIL'',''UPl/l.ashx?{lnk_DATA}d={lnk_DbName}&u=MAIL'',''{CAPTION}'')', NULL),
 	(3, 1, 'clock.png', 'lbl_Clock', NULL, NULL),
 	(4, 0, 'old.png', 'lbl_Old', NULL, NULL);
 INSERT INTO ZUMUTBLM VALUES

@@ -92,7 +92,7 @@ namespace Ixlelin.Framework {
 					// Placeholders are replaced after the onclick wrapper is added. They only work
 					// inside DOCK_CODE, never inside DOCK_OUT.
 					strDockClick = strDockClick.Replace("{lnk_DATA}", "l=" + base.ZZLOGON_LANG + "&");
-					strDockClick = strDockClick.Replace("{lnkthis.DbName}", this.DbName);
+					strDockClick = strDockClick.Replace("{lnk_DbName}", this.DbName);
 					strDockClick = strDockClick.Replace("{CAPTION}", objCaptions.Caption(objDockList.getValue("LABEL_ID")));
                 strDocks = strDocks + "\n" +
 					"<img src='system/docks/" + objDockList.getValue("ICON_NAME") + "' title='" + objCaptions.Caption(objDockList.getValue("LABEL_ID")) + "' " + strDockClick + " " + strDockOut + " >";
