@@ -103,7 +103,7 @@ namespace Ixlelin.Framework {
 
 			string strMainMenu="";
 			string strMainCaption = "";
-			string strMainOUT = "";
+			string strMainUID = "";
 			QueryRows objMenuList = new QueryRows(this.Trans);
 			objMenuList.CommandText = "SELECT * FROM ZUMUTBLM "+
 								"WHERE ACTIVE_BIT<>0 AND LNK_UID_CODE ='root' "+
@@ -114,10 +114,10 @@ namespace Ixlelin.Framework {
 			if(!objMenuList.EOF){
 				while(!objMenuList.EOF){
 					strMainCaption = objMenuList.getValue("LABEL_ID");
-					strMainOUT = objMenuList.getValue("UID_CODE");
+					strMainUID = objMenuList.getValue("UID_CODE");
 					strMainCaption=objCaptions.Caption(strMainCaption.Trim());					
 					strMainMenu = strMainMenu + "\n\n"+
-						"<li id=\"ICON001\" class=\"grid\" style='width:96px;width:96px;cursor:default;'  onclick=\"WinNavigate('lnk_"+strMainOUT+"','./UPl/Navigator.ashx?l=" + base.ZZLOGON_LANG + "&lnk_MU="+strMainOUT+"','"+ strMainCaption + "',true);$('#moreProductList').toggle();\">"+
+						"<li id=\"ICON001\" class=\"grid\" style='width:96px;width:96px;cursor:default;'  onclick=\"WinNavigate('lnk_"+strMainUID+"','./UPl/Navigator.ashx?l=" + base.ZZLOGON_LANG + "&lnk_MU="+strMainUID+"','"+ strMainCaption + "',true);$('#moreProductList').toggle();\">"+
 						"\n<span class=\"grid_icon grid_icon_inbox\">"+
 						"\n<img src='system/desks/default.gif'>"+
 						"\n</span>"+
@@ -253,12 +253,12 @@ namespace Ixlelin.Framework {
 			// Replace on them changes nothing. Every placeholder still left is treated as a
 			// caption id, e.g. "{lbl_Home_Panel}" becomes the caption for "lbl_Home_Panel".
 			for (int i = 0; i < objMc.Count;i++){
-				string strX = objMc[i].Value;
-				string strXRpel = strX;
-				strXRpel = strXRpel.Replace("{","");
-				strXRpel = strXRpel.Replace("}","");
-				string strCp = objCaptions.Caption (strXRpel);
-				sb = sb.Replace(strX, strCp);				
+				string strPlaceholder = objMc[i].Value;
+				string strLabelID = strPlaceholder;
+				strLabelID = strLabelID.Replace("{","");
+				strLabelID = strLabelID.Replace("}","");
+				string strCaption = objCaptions.Caption (strLabelID);
+				sb = sb.Replace(strPlaceholder, strCaption);				
 			} //	Replace 註解
 			// The finished template is written in one call, after every placeholder has been
 			// processed.
