@@ -38,11 +38,10 @@ namespace Ixlelin.Framework {
 		private void _Render(HtmlTextWriter objTextWriter) {
 			ZZCaptions objCaptions= new ZZCaptions();
 			XLiveManagement objXLive = XLiveManagement.getInstance ();
-		    StringBuilder sb = new StringBuilder();
 			ZZSetting objSetting = new ZZSetting();
 			objSetting.Trans = this.Trans;
 
-			sb = ZZGeneral.ReadStream(base.APP_PATH + @"system\templates\dockdesktop.tpl");
+			StringBuilder sb = ZZGeneral.ReadStream(base.APP_PATH + @"system\templates\dockdesktop.tpl");
 
 			string strLOGON_NAME="";
 			string strROLE_CODE="";
@@ -172,7 +171,6 @@ namespace Ixlelin.Framework {
 			string Navigator = string.Format("UPl/Navigator.ashx?t={0}&l={2}&d={1}", base.ZZLOGON_SSD, base.DbName,base.ZZLOGON_LANG);
 			string XDesktop = string.Format("UPl/XDesktop.ashx?t={0}&l={2}&d={1}", base.ZZLOGON_SSD, base.DbName,base.ZZLOGON_LANG);
 			StringBuilder objZZNavigator = new StringBuilder();
-			objZZNavigator = new StringBuilder();
 	
 			string ZZXDesktop_Click = "WinNavigate('XDesktop','./" + XDesktop+"','" + objCaptions.Caption ("lbl_Home_Panel") + "',true);";
 			objZZNavigator.Append("<table border=0 cellpadding='1' cellspacing=1>");
