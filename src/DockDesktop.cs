@@ -218,8 +218,6 @@ namespace Ixlelin.Framework {
     		sb = sb.Replace("{ZZNavigator}", objZZNavigator.ToString ());
 			
   		    sb = sb.Replace("{ZZDocks}", strDocks);
-  		    
-  		    sb = sb.Replace("{ZZDocks}", strDocks);
   	
   		    // The scale is HTML-encoded here because it comes from session data and is written
   		    // into the page.
@@ -235,7 +233,6 @@ namespace Ixlelin.Framework {
   		      	sb = sb.Replace("{max_device_scale+4}", "65");
   		      	sb = sb.Replace("{max_device_scale*4}", "300");
 			}
-  		    sb = sb.Replace("{ZZROLE_NAME}", strROLE_NAME);
   		    sb = sb.Replace("{ZZXDesktop_Click}", ZZXDesktop_Click);
   		    sb = sb.Replace("{ZZTaskWindow_Click}", "");
   		    sb = sb.Replace("{ZZNavigator_Click}", ZZNavigator_Click);
